@@ -40,19 +40,21 @@ namespace Server.Helmets.StateProcessing.Repository.Concrete.Db
             if (items == null || items.Length == 0)
                 return;
 
-            using var bulkCopy = new ClickHouseBulkCopy(connection)
-            {
-                DestinationTableName = table,
-                BatchSize = items.Length > MaxBatchSize ? MaxBatchSize : items.Length,
-                MaxDegreeOfParallelism = 8
-            };
-
             var values = _helper.GetValues(items);
             // Values and fields are both taken in property order, so entity properties must match
             // the table columns one to one.
             var fields = _helper.GetFields<T>();
 
-            await bulkCopy.WriteToServerAsync(values, fields, CancellationToken.None);
+            using var bulkCopy = new ClickHouseBulkCopy(connection)
+            {
+                DestinationTableName = table,
+                ColumnNames = fields,
+                BatchSize = items.Length > MaxBatchSize ? MaxBatchSize : items.Length,
+                MaxDegreeOfParallelism = 8
+            };
+
+            await bulkCopy.InitAsync();
+            await bulkCopy.WriteToServerAsync(values, CancellationToken.None);
         }
     }
 }

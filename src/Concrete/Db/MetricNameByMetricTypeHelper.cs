@@ -11,7 +11,8 @@ namespace Server.Helmets.StateProcessing.Repository.Concrete.Db
             public static Dictionary<string, string> Index = new()
             {
                   { "InventoryBattery", "Battery" },
-                  { "InventoryOnline", "Online" }
+                  { "InventoryOnline", "Online" },
+                  { "InventorySensorInt", "SensorInt" }
             };
       }
 }

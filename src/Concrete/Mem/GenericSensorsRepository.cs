@@ -57,8 +57,8 @@ namespace Server.Helmets.StateProcessing.Repository.Concrete.Mem
         }
 
         /// <summary>
-        /// Only makes sure the device has an entry; the given values are not stored. An empty
-        /// dictionary throws on Value.
+        /// Makes sure the device has an entry and stores each reading by the rule of SetCondition(T).
+        /// An empty dictionary throws on Value.
         /// </summary>
         public void SetCondition<T>(Dictionary<int, T> dict) where T : InventoryGeneric
         {
@@ -66,6 +66,9 @@ namespace Server.Helmets.StateProcessing.Repository.Concrete.Mem
             
             if (!_index.TryGetValue(serial, out var sensors))
                 sensors = _index[serial] = new ConcurrentDictionary<int, object>();
+
+            foreach (var entity in dict.Values)
+                SetCondition(entity);
         }
     }
 }

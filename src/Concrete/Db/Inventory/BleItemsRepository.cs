@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 
 namespace Server.Helmets.StateProcessing.Repository.Concrete.Db.Inventory
 {
-    public class BleItemsRepository : ClickhouseConnection, IBleItemsRepository
+    public partial class BleItemsRepository : ClickhouseConnection, IBleItemsRepository
     {
         private const string table = "inventory.BleItem";
         private const string query = "SELECT * FROM inventory.BleItem";
@@ -47,34 +47,6 @@ namespace Server.Helmets.StateProcessing.Repository.Concrete.Db.Inventory
             else
                 queryText += " ORDER BY EventTime ASC";
 
-
-            return await _repo.QueryAsync<InventoryBleItem>(connection,
-                queryText,
-                param);
-        }
-
-        public async Task<IEnumerable<InventoryBleItem>> GetBySerialAsync(long serial, DateTimeOffset dateFrom, DateTimeOffset? dateTo = null)
-        {
-            var param = new Dictionary<string, object>();
-
-            var queryText = query + $" WHERE Serial={serial}";
-            // With no upper date the query returns everything before midnight of dateFrom, not
-            // rows after it. dateFrom.Date drops the time and the offset.
-            if (dateTo == null)
-            {
-                param["dateFrom"] = dateFrom.Date.ToUniversalTime();
-                queryText += $" AND EventTime<{{dateFrom:DateTime64(3, 'UTC')}}";
-            }
-            else
-            {
-                param["dateFrom"] = dateFrom.ToUniversalTime();
-                param["dateTo"] = dateTo?.ToUniversalTime();
-                // BETWEEN includes both ends, unlike GetBleItemsAsync, which excludes the upper
-                // bound.
-                queryText += $" AND EventTime BETWEEN {{dateFrom:DateTime64(3, 'UTC')}} AND {{dateTo:DateTime64(3, 'UTC')}}";
-            }
-
-            queryText += " ORDER BY EventTime";
 
             return await _repo.QueryAsync<InventoryBleItem>(connection,
                 queryText,

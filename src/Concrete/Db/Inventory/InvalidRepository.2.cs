@@ -8,13 +8,9 @@ using System.Threading.Tasks;
 
 namespace Server.Helmets.StateProcessing.Repository.Concrete.Db.Inventory
 {
-    public class InvalidRepository : ClickhouseConnection, IInvalidRepository
+    public partial class InvalidRepository : ClickhouseConnection, IInvalidRepository
     {
-        private const string table = "inventory.Invalid";
-
         private readonly IClickhouseHelper _helper;
-
-        private readonly IClickhouseRepository _repo;
 
         public InvalidRepository(
             ClickhouseSettings settings,
@@ -37,50 +33,6 @@ namespace Server.Helmets.StateProcessing.Repository.Concrete.Db.Inventory
                 From = dateFrom,
                 To = dateTo
             });
-        }
-
-        public async Task<IEnumerable<InventoryInvalid>> GetInvalidAsync(InvalidRequest request)
-        {
-            if (request == null) throw new ArgumentNullException(nameof(request));
-
-            var names = _helper.GetNamesEscaped<InventoryInvalid>();
-            var query = $"SELECT {names} FROM {table} WHERE Serial={request.Serial}";
-            var parameters = new Dictionary<string, object>();
-            if (request.From.HasValue)
-            {
-                if (request.From.Value != DateTimeOffset.MinValue)
-                {
-                    parameters["from"] = request.From?.ToUniversalTime();
-                    query += " AND EventTime>={from:DateTime64(3, 'UTC')}";
-                }
-            }
-            if (request.To.HasValue)
-            {
-                if (request.To.Value != DateTimeOffset.MinValue)
-                {
-                    parameters["to"] = request.To?.ToUniversalTime();
-                    query += " AND EventTime<={to:DateTime64(3, 'UTC')}";
-                }
-            }
-            if (!string.IsNullOrEmpty(request.Where))
-            {
-                query += $" {request.Where}";
-            }
-            if (!string.IsNullOrEmpty(request.OrderBy))
-            {
-                query += $" ORDER BY {request.OrderBy}";
-            }
-            if (request.Take > 0)
-            {
-                query += $" LIMIT {request.Take}";
-            }
-
-            return await _repo.QueryAsync<InventoryInvalid>(connection, query, parameters);
-        }
-
-        public async Task InsertAsync(InventoryInvalid[] items)
-        {
-            await _repo.InsertAsync(connection, table, items);
         }
     }
 }

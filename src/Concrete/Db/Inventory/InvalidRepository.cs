@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 
 namespace Server.Helmets.StateProcessing.Repository.Concrete.Db.Inventory
 {
-    public class InvalidRepository : ClickhouseConnection, IInvalidRepository
+    public partial class InvalidRepository : ClickhouseConnection, IInvalidRepository
     {
         private const string table = "inventory.Invalid";
         private const string query = "SELECT * FROM inventory.Invalid";
@@ -46,32 +46,6 @@ namespace Server.Helmets.StateProcessing.Repository.Concrete.Db.Inventory
                 queryText += $" ORDER BY EventTime DESC LIMIT {request.Take}";
             else
                 queryText += " ORDER BY EventTime ASC";
-
-            return await _repo.QueryAsync<InventoryInvalid>(connection,
-                queryText,
-                param);
-        }
-
-        public async Task<IEnumerable<InventoryInvalid>> GetBySerialAsync(long serial, DateTimeOffset dateFrom, DateTimeOffset? dateTo = null)
-        {
-            var param = new Dictionary<string, object>();
-
-            var queryText = query + $" WHERE Serial={serial}";
-            // Without dateTo this returns rows before the start of dateFrom's day. With dateTo
-            // both bounds are inclusive.
-            if (dateTo == null)
-            {
-                param["from"] = dateFrom.Date.ToUniversalTime();
-                queryText += $" AND EventTime<{{from:DateTime64(3, 'UTC')}}";
-            }
-            else
-            {
-                param["from"] = dateFrom.ToUniversalTime();
-                param["to"] = dateTo?.ToUniversalTime();
-                queryText += $" AND EventTime BETWEEN {{from:DateTime64(3, 'UTC')}} AND {{to:DateTime64(3, 'UTC')}}";
-            }
-
-            queryText += " ORDER BY EventTime";
 
             return await _repo.QueryAsync<InventoryInvalid>(connection,
                 queryText,

@@ -1,0 +1,6 @@
+namespace Server.Helmets.StateProcessing.Repository.Abstract.Entities
+{
+    public interface IInventorySatInfo
+    {
+    }
+}
