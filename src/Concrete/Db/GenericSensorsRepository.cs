@@ -59,7 +59,7 @@ namespace Server.Helmets.StateProcessing.Repository.Concrete.Db
             if (request.TypesRange == null || request.TypesRange.Length == 0)
                 return res;
 
-            // Types 1, 2 and 3 give "1,2,3", which is spliced into "IN" exactly as built.
+            // Types 1, 2 and 3 give "1,2,3", which goes into "IN (...)" as the list of types.
             var sTypes = string.Join(",", request.TypesRange.Select(x => x.ToString()));
             // Every requested type gets a list up front, so types with no events map to empty
             // lists.
@@ -70,7 +70,7 @@ namespace Server.Helmets.StateProcessing.Repository.Concrete.Db
                 Serial = request.Serial,
                 From = request.From,
                 To = request.To.AddMilliseconds(-1),
-                Where = $" AND SensorIntType IN {sTypes}"
+                Where = $" AND SensorIntType IN ({sTypes})"
             });
             foreach (var eventItem in events)
             {
