@@ -4,14 +4,12 @@
 // CLICKHOUSE_PORT sets the port (8123), CLICKHOUSE_DATA the data folder (a fresh temp folder).
 const http = require('http');
 const fs = require('fs');
-const os = require('os');
 const path = require('path');
 const zlib = require('zlib');
 const { Session } = require('chdb');
 
 const port = Number(process.env.CLICKHOUSE_PORT || 8123);
 const session = new Session(process.env.CLICKHOUSE_DATA || undefined);
-const tmp = fs.mkdtempSync(path.join(os.tmpdir(), 'clickhouse-stand-in-'));
 
 // One query at a time on the session.
 let queue = Promise.resolve();
@@ -32,7 +30,7 @@ async function execute(url, body) {
   const insert = /^\s*(INSERT\s+INTO\s+.*?)\s+FORMAT\s+(\w+)\s*$/is.exec(head);
   if (insert && newline >= 0) {
     // Bulk copy: the first line is the INSERT, the rest the rows in the named format.
-    const file = path.join(tmp, `rows-${process.hrtime.bigint()}.bin`);
+    const file = path.join(session.path, `rows-${process.hrtime.bigint()}.bin`);
     fs.writeFileSync(file, body.subarray(newline + 1));
     try {
       sql = `${insert[1]} FROM INFILE '${file}' FORMAT ${insert[2]}`;

@@ -41,8 +41,8 @@ namespace Server.Helmets.StateProcessing.Repository.Concrete.Db
                 return;
 
             var values = _helper.GetValues(items);
-            // Values and fields are both taken in property order, so entity properties must match
-            // the table columns one to one.
+            // Values and fields are both taken in property order, so each value goes to the column
+            // of its property, and every entity property must be a column of the table.
             var fields = _helper.GetFields<T>();
 
             using var bulkCopy = new ClickHouseBulkCopy(connection)
