@@ -59,6 +59,7 @@ namespace Server.Helmets.StateProcessing.Repository.Tests
             Assert.Equal(2, stat.LastEventXReceivedDelay);
             Assert.Equal(16.0 / 3, stat.AvgEventXReceivedDelay, 9);
             Assert.Equal(30, stat.LastReceivedXReceivedDelay);
+            Assert.Equal(20, stat.AvgReceivedXReceivedDelay, 9);
             Assert.Equal(30, stat.LastReceivedXNowDelay);
             Assert.Equal(3, repo.CalcStat(T0.AddSeconds(60)).Count);
 

@@ -105,7 +105,7 @@ namespace Server.Helmets.StateProcessing.Repository.Concrete.Mem
                 stat.LastReceivedXReceivedDelay = (stat.LastReceivedTime - prevLastReceivedTime).TotalSeconds;
                 
                 stat.AvgReceivedXReceivedDelay =
-                    Math.Abs(stat.AvgReceivedXReceivedDelay + (stat.LastReceivedXReceivedDelay - stat.AvgReceivedXReceivedDelay) / n);
+                    Math.Abs(stat.AvgReceivedXReceivedDelay + (stat.LastReceivedXReceivedDelay - stat.AvgReceivedXReceivedDelay) / (n - 1));
             }
             else
             {
