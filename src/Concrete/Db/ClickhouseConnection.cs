@@ -22,7 +22,15 @@ namespace Server.Helmets.StateProcessing.Repository.Concrete.Db
         {
             _settings = settings;
             connection = GetConnection(_settings);
-            connection.Open();
+            try
+            {
+                connection.Open();
+            }
+            catch
+            {
+                connection.Dispose();
+                throw;
+            }
         }
 
         public void Dispose()

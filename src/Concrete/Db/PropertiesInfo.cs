@@ -1,5 +1,5 @@
 using System;
-using System.Collections.Generic;
+using System.Collections.Concurrent;
 using System.Reflection;
 
 namespace Server.Helmets.StateProcessing.Repository.Concrete.Db
@@ -10,9 +10,9 @@ namespace Server.Helmets.StateProcessing.Repository.Concrete.Db
     public static class PropertiesInfo
     {
         /// <summary>
-        /// This plain Dictionary has no locking, so concurrent first calls for a new type can race.
+        /// A ConcurrentDictionary, so concurrent first calls for a new type can't corrupt it.
         /// </summary>
-        private static readonly Dictionary<Type, PropertyInfo[]> _properties = new();
+        private static readonly ConcurrentDictionary<Type, PropertyInfo[]> _properties = new();
 
         public static PropertyInfo[] Get(object obj)
         {

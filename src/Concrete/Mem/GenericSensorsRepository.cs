@@ -44,10 +44,9 @@ namespace Server.Helmets.StateProcessing.Repository.Concrete.Mem
         /// </summary>
         public void SetCondition<T>(T entity) where T : InventoryGeneric
         {
-            // Two threads may both create the inner map here; the later write wins and can lose
-            // the other's entry.
+            // GetOrAdd keeps the inner map that another thread may have created first.
             if (!_index.TryGetValue(entity.Serial, out var sensors))
-                sensors = _index[entity.Serial] = new ConcurrentDictionary<int, object>();
+                sensors = _index.GetOrAdd(entity.Serial, new ConcurrentDictionary<int, object>());
 
             if (sensors.TryGetValue(entity.SensorIntType, out var value))
                 if (((T) value).EventTime > entity.EventTime)
@@ -65,7 +64,7 @@ namespace Server.Helmets.StateProcessing.Repository.Concrete.Mem
             var serial = dict.FirstOrDefault().Value.Serial;
             
             if (!_index.TryGetValue(serial, out var sensors))
-                sensors = _index[serial] = new ConcurrentDictionary<int, object>();
+                sensors = _index.GetOrAdd(serial, new ConcurrentDictionary<int, object>());
 
             foreach (var entity in dict.Values)
                 SetCondition(entity);

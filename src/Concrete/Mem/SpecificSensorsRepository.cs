@@ -34,7 +34,7 @@ namespace Server.Helmets.StateProcessing.Repository.Concrete.Mem
         public void SetCondition<T>(T entity) where T : InventorySpecific
         {
             if (!_index.TryGetValue(entity.Serial, out var sensors))
-                sensors = _index[entity.Serial] = new ConcurrentDictionary<Type, object>();
+                sensors = _index.GetOrAdd(entity.Serial, new ConcurrentDictionary<Type, object>());
 
             // Rejects readings older than the stored one; equal times replace it.
             if (sensors.TryGetValue(typeof(T), out var value))

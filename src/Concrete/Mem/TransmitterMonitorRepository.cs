@@ -24,7 +24,9 @@ namespace Server.Helmets.StateProcessing.Repository.Concrete.Mem
         /// </summary>
         public void Actualise(SensorExternalAttributes attributes, DateTimeOffset? eventTime)
         {
-            Actualise(attributes.ReceivedTime, eventTime, _commonStats);
+            // Messages of all devices update the shared stats, one at a time.
+            lock (_commonStats)
+                Actualise(attributes.ReceivedTime, eventTime, _commonStats);
             
             // TryAdd keeps an existing monitor so its counts survive.
             _helmetsStats.TryAdd(attributes.Serial, new TransmitterMonitor());
