@@ -32,8 +32,7 @@ namespace Server.Helmets.StateProcessing.Repository.Extensions
                 .Single()
                 .MakeGenericMethod(type, property.PropertyType);
             
-            // The Queryable methods are static, so the instance argument to Invoke is ignored.
-            return (IOrderedQueryable<TSource>) method.Invoke(method, new object[] { query, orderByExpression });
+            return (IOrderedQueryable<TSource>) method.Invoke(null, new object[] { query, orderByExpression });
         }
 
         /// <summary>
@@ -55,7 +54,7 @@ namespace Server.Helmets.StateProcessing.Repository.Extensions
                 .Single()
                 .MakeGenericMethod(type, property.PropertyType);
 
-            return (IOrderedQueryable<TSource>) method.Invoke(method, new object[] { query, orderByExpression });
+            return (IOrderedQueryable<TSource>) method.Invoke(null, new object[] { query, orderByExpression });
         }
     }
 }

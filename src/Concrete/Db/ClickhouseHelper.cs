@@ -13,10 +13,9 @@ namespace Server.Helmets.StateProcessing.Repository.Concrete.Db
         /// </summary>
         public IEnumerable<string> GetNames<T>(List<string> excludedFields = null) where T : class, new()
         {
-            var t = new T();
             var localExcludedFields = excludedFields ?? new List<string>();
 
-            return PropertiesInfo.Get(t)
+            return PropertiesInfo.Get(new T())
                 .Where(m => !localExcludedFields.Contains(m.Name))
                 .Select(m => m.Name ?? "");
         }
@@ -51,8 +50,7 @@ namespace Server.Helmets.StateProcessing.Repository.Concrete.Db
             var values = new List<object[]>();
             foreach (var entity in entities)
             {
-                var value = GetValue(entity, locExcludedFields);
-                values.Add(value);
+                values.Add(GetValue(entity, locExcludedFields));
             }
 
             return values.ToArray();
